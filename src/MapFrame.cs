@@ -117,7 +117,7 @@ public class MapFrame<T> : ListFrame<T>,
     {
         // Never returns null: an unset handler yields a no-op so the explicit interface calls can
         // invoke it unchecked.
-        get => _mapPinClick ?? EmptyAction!;
+        get => _mapPinClick ?? EmptyAction;
         set
         {
             if (_mapPinClick == value) return;
@@ -131,7 +131,7 @@ public class MapFrame<T> : ListFrame<T>,
     /// </summary>
     public Action<T> MapPinLongClick
     {
-        get => _mapPinLongClick ?? EmptyAction!;
+        get => _mapPinLongClick ?? EmptyAction;
         set
         {
             if (_mapPinLongClick == value) return;
@@ -145,7 +145,7 @@ public class MapFrame<T> : ListFrame<T>,
     /// </summary>
     public Action<Location> MapClick
     {
-        get => _mapClick ?? EmptyAction!;
+        get => _mapClick ?? EmptyAction;
         set
         {
             if (_mapClick == value) return;
@@ -173,7 +173,7 @@ public class MapFrame<T> : ListFrame<T>,
     /// </summary>
     public Action<Location> MapLongClick
     {
-        get => _mapLongClick ?? EmptyAction!;
+        get => _mapLongClick ?? EmptyAction;
         set
         {
             if (_mapLongClick == value) return;
