@@ -25,11 +25,11 @@ public interface IMapFrame : IListFrame, INotifyPropertyChanged
     [DisallowNull]
     Location Center { get; set; }
     /// <summary>
-    /// Gets the zoom value for this view. The map control observes changes and applies Location.
+    /// Gets the zoom value for this view. The map control observes changes and applies the zoom.
     /// </summary>
     int ZoomLevel { get; set; }
     /// <summary>
-    /// Gets the map height to width aspect. The map control observes changes and applies Location.
+    /// Gets the map height to width aspect. The map control observes changes and applies the aspect.
     /// </summary>
     double HeightToWidthAspect { get; set; }
     /// <summary>
